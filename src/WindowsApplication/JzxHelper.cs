@@ -7,7 +7,7 @@ namespace WindowsApplication
     /// Frame layout: 5A 5A 00 00 5A 00, unread bytes 6 and 7, body of buffer[7] bytes, checksum,
     /// then 0D 0A, so total length is body + 11.
     /// </summary>
-    class JzxHelper
+    public class JzxHelper
     {
         /// <summary>
         /// Shared static buffer keeps partial data between calls, so every caller feeds one byte

@@ -10,7 +10,7 @@ namespace WirelessMeter
     /// bytes, the byte 128, the command code, a length byte, the data bytes, a checksum, then CR
     /// LF. The methods only lay out bytes; value ranges are left to the caller.
     /// </summary>
-    class JzxProtocol : DataCheck
+    public class JzxProtocol : DataCheck
     {
         //1、波特率
         public static byte JzxBaudRate(string baudRate)
