@@ -23,9 +23,9 @@ namespace WindowsApplication
         {
             List<byte> buffer1 = new List<byte>(data);
             buffer.AddRange(buffer1);
-            // Needs more than 11 bytes, so a frame with an empty body, exactly 11 bytes long, is
-            // not returned until another byte arrives.
-            while (buffer.Count > 11)
+            // 11 bytes is the shortest frame (no data bytes), so it is returned as soon as it is
+            // complete.
+            while (buffer.Count >= 11)
             {
                 if(checkFrame(buffer.ToArray(),0))
                 {

@@ -203,10 +203,10 @@ namespace WirelessMeter
                 case 0x00:
                     parity = Parity.None;
                     break;
-                case 0x02:
+                case 0x01:
                     parity = Parity.Even;
                     break;
-                case 0x01:
+                case 0x02:
                     parity = Parity.Odd;
                     break;
                 case 0x03:

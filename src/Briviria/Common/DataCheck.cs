@@ -5,7 +5,7 @@ namespace Briviria.Common
 	{
 		public static byte HIHIBYTE(int i)
 		{
-			byte value = (byte)((i & 65280) >> 8);
+			byte value = (byte)((i & 16711680) >> 16);
 			return value;
 		}
 
