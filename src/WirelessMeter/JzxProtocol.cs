@@ -390,7 +390,7 @@ namespace WirelessMeter
         /// </summary>
         public static byte[] Write_0x22(int node, int[] path1, int[] path2, byte[] hosNum)
         {
-            byte[] sendbuffer = new byte[47];
+            byte[] sendbuffer = new byte[46];
             sendbuffer[0] = (byte)90;
             sendbuffer[1] = (byte)90;
             sendbuffer[2] = (byte)0X00;
@@ -399,7 +399,7 @@ namespace WirelessMeter
 
             sendbuffer[5] = (byte)128;
             sendbuffer[6] = (byte)0x22;
-            sendbuffer[7] = (byte)36;//长度字段
+            sendbuffer[7] = (byte)35;//长度字段
             sendbuffer[8] = HIBYTE(node);
             sendbuffer[9] = LOBYTE(node);
             sendbuffer[10] = (byte)3;
@@ -513,7 +513,7 @@ namespace WirelessMeter
             sendbuffer[4] = (byte)90;
 
             sendbuffer[5] = (byte)128;
-            sendbuffer[6] = (byte)0x12;
+            sendbuffer[6] = (byte)0x0D;
             sendbuffer[7] = (byte)2; //长度字段
             sendbuffer[8] = 0;
             sendbuffer[9] = 0;
@@ -538,7 +538,7 @@ namespace WirelessMeter
 
             sendbuffer[5] = (byte)128;
             sendbuffer[6] = (byte)0x17;
-            sendbuffer[7] = (byte)3; //长度字段
+            sendbuffer[7] = (byte)4; //长度字段
             sendbuffer[8] = HIBYTE(power);
             sendbuffer[9] = LOBYTE(power);
             sendbuffer[12] = CheckSum(sendbuffer, 0, 9);
@@ -560,7 +560,7 @@ namespace WirelessMeter
 
             sendbuffer[5] = (byte)128;
             sendbuffer[6] = (byte)0x13;
-            sendbuffer[7] = (byte)3; //长度字段
+            sendbuffer[7] = (byte)4; //长度字段
             sendbuffer[8] = (byte)power;
             sendbuffer[9] = (byte)0;
             sendbuffer[12] = CheckSum(sendbuffer, 0, 9);
@@ -934,7 +934,7 @@ namespace WirelessMeter
             sendbuffer[6] = (byte)0x09;
             sendbuffer[7] = (byte)2; //长度字段
             sendbuffer[8] = (byte)protocol;
-            sendbuffer[9] = (byte)0;
+            sendbuffer[9] = (byte)YY;
             sendbuffer[10] = CheckSum(sendbuffer, 0, 9);
             sendbuffer[11] = (byte)0x0D;
             sendbuffer[12] = (byte)0x0A;
@@ -1341,9 +1341,7 @@ namespace WirelessMeter
 
             sendbuffer[5] = (byte)128;
             sendbuffer[6] = (byte)0x20;
-            // The length byte holds the user data length only; the two node bytes are not counted
-            // in it.
-            sendbuffer[7] = (byte)userLen;
+            sendbuffer[7] = (byte)(userLen + 2);
             sendbuffer[8] = HIBYTE(node);
             sendbuffer[9] = LOBYTE(node);
 
@@ -1377,7 +1375,7 @@ namespace WirelessMeter
             {
                 sendbuffer.Add(userData[i]);
             }
-                   sendbuffer.Add(CheckSum(sendbuffer.ToArray(), 0, 11));
+            sendbuffer.Add(CheckSum(sendbuffer.ToArray(), 0));
             sendbuffer.Add((byte)0x0d);
             sendbuffer.Add((byte)0x0a);
             return sendbuffer.ToArray();
@@ -1403,7 +1401,7 @@ namespace WirelessMeter
             {
                 sendbuffer.Add(userData[i]);
             }
-            sendbuffer.Add(CheckSum(sendbuffer.ToArray(), 0, 11));
+            sendbuffer.Add(CheckSum(sendbuffer.ToArray(), 0));
             sendbuffer.Add((byte)0x0d);
             sendbuffer.Add((byte)0x0a);
             return sendbuffer.ToArray();
