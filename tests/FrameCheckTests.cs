@@ -6,6 +6,8 @@ using static JzxProtocolTests;
 public class FrameCheckTests
 {
     const string Reply = "5A 5A 00 00 5A 00 21 02 12 34 77 0D 0A";
+    const string Empty = "5A 5A 00 00 5A 00 07 00 15 0D 0A";
+    const string BadEmpty = "5A 5A 00 00 5A 00 07 00 16 0D 0A";
 
     [Fact]
     public void ChecksumsAndByteSplit()
@@ -64,7 +66,16 @@ public class FrameCheckTests
         Assert.Null(JzxHelper.CheckData(Hex("01 5A 5A 00")));
         Assert.Equal(Hex(Reply), JzxHelper.CheckData(Hex(Reply)[3..]));
 
-        Assert.Null(JzxHelper.CheckData(Hex("5A 5A 00 00 5A 00 07 00 15 0D")));
-        Assert.Equal(Hex("5A 5A 00 00 5A 00 07 00 15 0D 0A"), JzxHelper.CheckData(Hex("0A")));
+        Assert.Null(JzxHelper.CheckData(Hex(Empty)[..^1]));
+        Assert.Equal(Hex(Empty), JzxHelper.CheckData(Hex("0A")));
+
+        // Frames that arrive together come out one per call, past a bad frame between them.
+        Assert.Equal(Hex(Empty), JzxHelper.CheckData(Hex(Empty + " " + BadEmpty + " " + Reply + " " + Empty)));
+        Assert.Equal(Hex(Reply), JzxHelper.CheckData(new byte[0]));
+        Assert.Equal(Hex(Empty), JzxHelper.CheckData(new byte[0]));
+
+        // A longer frame cut short after a bad frame waits for the rest of its own length.
+        Assert.Null(JzxHelper.CheckData(Hex(BadEmpty + " 5A 5A 00 00 5A 00 21 04 01 02 03 04")));
+        Assert.Equal(Hex("5A 5A 00 00 5A 00 21 04 01 02 03 04 3D 0D 0A"), JzxHelper.CheckData(Hex("3D 0D 0A")));
     }
 }

@@ -104,6 +104,7 @@ public class JzxProtocolTests
         byte[] withNode = JzxProtocol.Write_0x20(0x0102, UserData13);
         Assert.Equal(15, withNode[7]);
         Assert.Equal(Hex("01 02").Concat(UserData13), withNode[8..23]);
+        Assert.Equal(Hex("5A 5A 00 00 5A 80 20 04 01 02 AB CD 2D 0D 0A"), JzxProtocol.Write_0x20(0x0102, Hex("AB CD")));
         Assert.Equal(Hex("5A 5A 00 00 5A 80 20 02 AB CD 28 0D 0A"), JzxProtocol.Write_0x20(Hex("AB CD")));
         Assert.Equal(Hex("5A 5A 00 00 5A 80 20 02 AB CD 28 0D 0A"), JzxProtocol.Write_0x201(Hex("AB CD")));
     }

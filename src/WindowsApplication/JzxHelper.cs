@@ -16,8 +16,8 @@ namespace WindowsApplication
         static List<byte> buffer = new List<byte>(4096); //默认分配1页内存
 
         /// <summary>
-        /// Returns at most one frame per call and null when no complete frame is ready; the buffer
-        /// is emptied on return, so bytes after the returned frame are dropped.
+        /// Returns at most one frame per call and null when no complete frame is ready; bytes after
+        /// the returned frame stay in the buffer for the next call.
         /// </summary>
         public static byte[] CheckData(byte[] data)
         {
@@ -33,7 +33,6 @@ namespace WindowsApplication
                     byte[] packageData = new byte[len];
                     buffer.CopyTo(0, packageData, 0, len);
                     buffer.RemoveRange(0,len);
-                    buffer.Clear();
                     return packageData;
                 }
                 else
@@ -52,7 +51,7 @@ namespace WindowsApplication
                                 int len = buffer[7] + 11;
                                 byte[] packageData = new byte[len];
                                 buffer.CopyTo(0, packageData, 0, len);
-                                buffer.Clear();
+                                buffer.RemoveRange(0, len);
                                 return packageData;
                             }
                             else
@@ -60,7 +59,7 @@ namespace WindowsApplication
                                 //当buffer的包头是0X5A 0X5A 0X00 0X00 0X5A且包体不完整时将buffer第一位00删除并重新判断问题
                                 if (buffer[0] == 0X5A && buffer[1] == 0X5A && buffer[2] == 0X00 && buffer[3] == 0X00 && buffer[4] == 0X5A)
                                 {
-                                    if (buffer.Count <= perList)
+                                    if (buffer.Count < 8 || buffer.Count <= buffer[7] + 11)
                                     {
                                         //包头完整但包体不完整跳出内层循环到第一级进行数据重新接收
                                         break;

@@ -1330,7 +1330,7 @@ namespace WirelessMeter
         public static byte[] Write_0x20(int node, byte[] userData)
         {
             int userLen = userData.Length;
-            int len = 26;
+            int len = userLen + 13;
 
             byte[] sendbuffer = new byte[len];
             sendbuffer[0] = (byte)90;
