@@ -5,41 +5,38 @@ namespace Briviria.Common
 	{
 		public static byte HIHIBYTE(int i)
 		{
-			byte value = (byte)((i & 16711680) >> 16);
-			return value;
+			return (byte)((i & 16711680) >> 16);
 		}
 
 		public static byte HIBYTE(int i)
 		{
-			byte value = (byte)((i & 65280) >> 8);
-			return value;
+			return (byte)((i & 65280) >> 8);
 		}
 
 		public static byte LOBYTE(int i)
 		{
-			byte value = (byte)(i & 255);
-			return value;
+			return (byte)(i & 255);
 		}
 
 		public static byte CheckSum(byte[] bytes, int start, int end)
 		{
-			int num = 0;
+			int sum = 0;
 			for (int i = start; i <= end; i++)
 			{
-				num += (int)bytes[i];
+				sum += bytes[i];
 			}
 			// Only the low 8 bits of the sum are kept; for example, 200 + 100 = 300 gives 44.
-			return (byte)(num & 255);
+			return (byte)(sum & 255);
 		}
 
 		public static byte CheckSum(byte[] bytes, int start)
 		{
-			int num = 0;
+			int sum = 0;
 			for (int i = start; i < bytes.Length; i++)
 			{
-				num += (int)bytes[i];
+				sum += bytes[i];
 			}
-			return (byte)(num & 255);
+			return (byte)(sum & 255);
 		}
 
 		public static bool CheckFrame(byte[] bytes, int start, int end)
@@ -51,7 +48,7 @@ namespace Briviria.Common
 				{
 					result = false;
 				}
-				else if (bytes[0] == 90 && bytes[1] == 90 && bytes[2] == 0 && bytes[3] == 0 && bytes[4] == 90 && bytes[5] == 0 && bytes[end - 1] == 13 && bytes[end] == 10 && bytes[end - 2] == DataCheck.CheckSum(bytes, start, end - 3))
+				else if (bytes[0] == 90 && bytes[1] == 90 && bytes[2] == 0 && bytes[3] == 0 && bytes[4] == 90 && bytes[5] == 0 && bytes[end - 1] == 13 && bytes[end] == 10 && bytes[end - 2] == CheckSum(bytes, start, end - 3))
 				{
 					result = true;
 				}
@@ -78,16 +75,16 @@ namespace Briviria.Common
 				}
 				else
 				{
-					int num = (int)bytes[7];
+					int dataLength = bytes[7];
 					if (bytes[0] != 90 || bytes[1] != 90 || bytes[2] != 0 || bytes[3] != 0 || bytes[4] != 90 || bytes[5] != 0)
 					{
 						result = false;
 					}
-					else if (11 + num > bytes.Length)
+					else if (11 + dataLength > bytes.Length)
 					{
 						result = false;
 					}
-					else if (bytes[9 + num] == 13 && bytes[10 + num] == 10 && bytes[8 + num] == DataCheck.CheckSum(bytes, head, 7 + num))
+					else if (bytes[9 + dataLength] == 13 && bytes[10 + dataLength] == 10 && bytes[8 + dataLength] == CheckSum(bytes, head, 7 + dataLength))
 					{
 						result = true;
 					}
@@ -131,7 +128,7 @@ namespace Briviria.Common
 
 		public static byte[] CheckRemoveHead(byte[] inarray)
 		{
-			byte[] array = new byte[]
+			byte[] header = new byte[]
 			{
 				90,
 				90,
@@ -140,31 +137,31 @@ namespace Briviria.Common
 				90,
 				0
 			};
-			int num = DataCheck.FindIndex(inarray, array);
-			if (num < 0)
+			int headIndex = FindIndex(inarray, header);
+			if (headIndex < 0)
 			{
 				return null;
 			}
 			// Index 7 must exist to read the length byte.
-			if (num + 7 >= inarray.Length)
+			if (headIndex + 7 >= inarray.Length)
 			{
 				return null;
 			}
 			// The frame length is the payload length byte at offset 7 plus 11 fixed bytes; for
 			// example, bytes[7] = 4 gives 15 bytes, with the checksum at 12 and 13, 10 at 13 and
 			// 14.
-			int num2 = (int)inarray[num + 7] + 11;
-			byte[] array2 = new byte[num2];
-			if (inarray.Length < num2 + num)
+			int frameLength = inarray[headIndex + 7] + 11;
+			byte[] frame = new byte[frameLength];
+			if (inarray.Length < frameLength + headIndex)
 			{
 				return null;
 			}
-			Array.Copy(inarray, num, array2, 0, array2.Length);
+			Array.Copy(inarray, headIndex, frame, 0, frame.Length);
 			// Only the first header match is tried; if that frame fails, null is returned even
 			// when a valid frame follows.
-			if (DataCheck.CheckFrame(array2, 0))
+			if (CheckFrame(frame, 0))
 			{
-				return array2;
+				return frame;
 			}
 			return null;
 		}
