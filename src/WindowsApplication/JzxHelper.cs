@@ -21,8 +21,7 @@ namespace WindowsApplication
         /// </summary>
         public static byte[] CheckData(byte[] data)
         {
-            List<byte> buffer1 = new List<byte>(data);
-            buffer.AddRange(buffer1);
+            buffer.AddRange(data);
             // 11 bytes is the shortest frame (no data bytes), so it is returned as soon as it is
             // complete.
             while (buffer.Count >= 11)
@@ -106,7 +105,7 @@ namespace WindowsApplication
                 if (11 + data_len > inarray.Length)
                     return false;
                 //验证校检和，0D 0A是否正确
-                if ((inarray[9 + data_len] == 0x0D) && (inarray[10 + data_len] == 0x0A) && inarray[8 + data_len] == JzxHelper.checkSum(inarray, head, 7 + data_len))
+                if ((inarray[9 + data_len] == 0x0D) && (inarray[10 + data_len] == 0x0A) && inarray[8 + data_len] == checkSum(inarray, head, 7 + data_len))
                 {
                     return true;
                 }
@@ -122,15 +121,13 @@ namespace WindowsApplication
         }
         public static byte checkSum(byte[] pBA,  int low, int high)
         {
-            byte check_sum = 0;
-            int i = 0;
+            int sum = 0;
             // Both bounds are inclusive; the int sum is only truncated to a byte at the end.
             for (int pos = low; pos <= high; pos++)
             {
-                i += pBA[pos];
+                sum += pBA[pos];
             }
-            check_sum = (byte)(i & 0xFF);
-            return check_sum;
+            return (byte)(sum & 0xFF);
         }
     }
 }
