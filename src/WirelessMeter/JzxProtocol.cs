@@ -744,8 +744,8 @@ namespace WirelessMeter
         #endregion
 
         #region 13配置频段 5
-        /// <param name="channgl">2-14</param>
-        public static byte[] Write_0x05(int channgl)
+        /// <param name="channel">2-14</param>
+        public static byte[] Write_0x05(int channel)
         {
             byte[] sendbuffer = new byte[13];
             sendbuffer[0] = (byte)90;
@@ -757,7 +757,7 @@ namespace WirelessMeter
             sendbuffer[5] = (byte)128;
             sendbuffer[6] = (byte)0x05;
             sendbuffer[7] = (byte)2; //长度字段
-            sendbuffer[8] = (byte)channgl;
+            sendbuffer[8] = (byte)channel;
             sendbuffer[9] = (byte)0;
             sendbuffer[10] = CheckSum(sendbuffer, 0, 9);
             sendbuffer[11] = (byte)0x0D;
@@ -812,9 +812,9 @@ namespace WirelessMeter
 
         #region 15设置时间 A
         /// <summary>
-        /// 16 bytes with 5 data bytes: type, year, month, then numer in two bytes.
+        /// 16 bytes with 5 data bytes: type, year, month, then number in two bytes.
         /// </summary>
-        public static byte[] Write_0x0A(int type,int year,int mouth,int numer)
+        public static byte[] Write_0x0A(int type,int year,int month,int number)
         {
             byte[] sendbuffer = new byte[16];
             sendbuffer[0] = (byte)90;
@@ -831,9 +831,9 @@ namespace WirelessMeter
             // Year and month are written as given, so the caller must pass them already in BCD.
             // For example, month 12 is passed as 0x12, which is 18 decimal.
             sendbuffer[9] = (byte)year;//年（BCD码）
-            sendbuffer[10] = (byte)mouth;//月（BCD码）
-            sendbuffer[11] = HIBYTE(numer);
-            sendbuffer[12] = LOBYTE(numer);
+            sendbuffer[10] = (byte)month;//月（BCD码）
+            sendbuffer[11] = HIBYTE(number);
+            sendbuffer[12] = LOBYTE(number);
             sendbuffer[13] = CheckSum(sendbuffer, 0, 12);
             sendbuffer[14] = (byte)0x0D;
             sendbuffer[15] = (byte)0x0A;
@@ -846,7 +846,7 @@ namespace WirelessMeter
         /// Air rate and baud rate share the baud-rate table, and unknown strings become 0xFF. The
         /// channel is cut to one byte.
         /// </summary>
-        public static byte[] Write_0x0E(int channel,string airRate,string buadRate,string parity)
+        public static byte[] Write_0x0E(int channel,string airRate,string baudRate,string parity)
         {
             byte[] sendbuffer = new byte[15];
             sendbuffer[0] = (byte)90;
@@ -860,7 +860,7 @@ namespace WirelessMeter
             sendbuffer[7] = (byte)4; //长度字段
             sendbuffer[8] = (byte)channel;
             sendbuffer[9] = JzxBaudRate(airRate);
-           sendbuffer[10] = JzxBaudRate(buadRate);
+           sendbuffer[10] = JzxBaudRate(baudRate);
             sendbuffer[11] = JzxParity(parity);
             sendbuffer[12] = CheckSum(sendbuffer, 0, 11);
             sendbuffer[13] = (byte)0x0D;
@@ -871,7 +871,7 @@ namespace WirelessMeter
         /// <summary>
         /// Takes table indexes directly, with the same field order as the string overload.
         /// </summary>
-        public static byte[] Write_0x0E(int channel, int arrRate, int buadRate, int parity)
+        public static byte[] Write_0x0E(int channel, int airRate, int baudRate, int parity)
         {
             byte[] sendbuffer = new byte[15];
             sendbuffer[0] = (byte)90;
@@ -884,8 +884,8 @@ namespace WirelessMeter
             sendbuffer[6] = (byte)0x0E;
             sendbuffer[7] = (byte)4; //长度字段
             sendbuffer[8] = (byte)channel;
-            sendbuffer[9] = (byte)arrRate;
-            sendbuffer[10] = (byte)buadRate;
+            sendbuffer[9] = (byte)airRate;
+            sendbuffer[10] = (byte)baudRate;
             sendbuffer[11] = (byte)parity;
             sendbuffer[12] = CheckSum(sendbuffer, 0, 11);
             sendbuffer[13] = (byte)0x0D;
@@ -1277,7 +1277,7 @@ namespace WirelessMeter
             return sendbuffer;
         }
         //34	配置电台工作参数	27H 组网周期
-        public static byte[] Write_0x27 (int awakenTme, int sleepTime, int keepTime)
+        public static byte[] Write_0x27 (int awakenTime, int sleepTime, int keepTime)
         {
             // The three times each take two bytes, HIBYTE first, so values above 65535 lose their
             // upper bits.
@@ -1291,8 +1291,8 @@ namespace WirelessMeter
             sendbuffer[5] = (byte)128;
             sendbuffer[6] = (byte)0x27;
             sendbuffer[7] = (byte)6;                     //长度6
-            sendbuffer[8] = HIBYTE(awakenTme);           //唤醒时间
-            sendbuffer[9] = LOBYTE(awakenTme);
+            sendbuffer[8] = HIBYTE(awakenTime);           //唤醒时间
+            sendbuffer[9] = LOBYTE(awakenTime);
             sendbuffer[10] = HIBYTE(sleepTime);          //睡眠时间
             sendbuffer[11] = LOBYTE(sleepTime);
             sendbuffer[12] = HIBYTE(keepTime);      //保持时间
