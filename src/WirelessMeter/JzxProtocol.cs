@@ -340,7 +340,6 @@ namespace WirelessMeter
             sendbuffer[9] = LOBYTE(node);
             sendbuffer[10] = (byte)3;
 
-            sendbuffer[10] = (byte)3;
             sendbuffer[11] = hosNum[0];
             sendbuffer[12] = HIBYTE(path1[0]);
             sendbuffer[13] = LOBYTE(path1[0]);
@@ -1121,7 +1120,7 @@ namespace WirelessMeter
             sendbuffer[4] = (byte)90;
 
             sendbuffer[5] = (byte)128;
-            sendbuffer[6] = (byte)35;
+            sendbuffer[6] = (byte)0x23;
             sendbuffer[7] = (byte)2;
             sendbuffer[8] = HIBYTE(node);
             sendbuffer[9] = LOBYTE(node);
@@ -1142,7 +1141,7 @@ namespace WirelessMeter
             sendbuffer[4] = (byte)90;
 
             sendbuffer[5] = (byte)128;
-            sendbuffer[6] = (byte)38;
+            sendbuffer[6] = (byte)0x26;
             sendbuffer[7] = (byte)4;
             sendbuffer[8] = HIBYTE(nodeStart);
             sendbuffer[9] = LOBYTE(nodeStart);
@@ -1164,7 +1163,7 @@ namespace WirelessMeter
             sendbuffer[4] = (byte)90;
 
             sendbuffer[5] = (byte)128;
-            sendbuffer[6] = (byte)41;
+            sendbuffer[6] = (byte)0x29;
             sendbuffer[7] = (byte)4;
             sendbuffer[8] = HIBYTE(nodeStart);
             sendbuffer[9] = LOBYTE(nodeStart);
@@ -1188,7 +1187,7 @@ namespace WirelessMeter
             sendbuffer[4] = (byte)90;
 
             sendbuffer[5] = (byte)128;
-            sendbuffer[6] = (byte)64;
+            sendbuffer[6] = (byte)0x40;
             sendbuffer[7] = (byte)6;
             sendbuffer[8] = HIBYTE(node);
             sendbuffer[9] = LOBYTE(node);
@@ -1213,7 +1212,7 @@ namespace WirelessMeter
             sendbuffer[4] = (byte)90;
 
             sendbuffer[5] = (byte)128;
-            sendbuffer[6] = (byte)65;
+            sendbuffer[6] = (byte)0x41;
             sendbuffer[7] = (byte)6;
             sendbuffer[8] = HIBYTE(node);
             sendbuffer[9] = LOBYTE(node);
@@ -1263,7 +1262,7 @@ namespace WirelessMeter
             sendbuffer[4] = (byte)90;
 
             sendbuffer[5] = (byte)128;
-            sendbuffer[6] = (byte)67;
+            sendbuffer[6] = (byte)0x43;
             sendbuffer[7] = (byte)6;
             sendbuffer[8] = HIBYTE(node);
             sendbuffer[9] = LOBYTE(node);
