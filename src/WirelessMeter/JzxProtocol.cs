@@ -540,7 +540,7 @@ namespace WirelessMeter
             sendbuffer[7] = (byte)4; //长度字段
             sendbuffer[8] = HIBYTE(power);
             sendbuffer[9] = LOBYTE(power);
-            sendbuffer[12] = CheckSum(sendbuffer, 0, 9);
+            sendbuffer[12] = CheckSum(sendbuffer, 0, 11);
             sendbuffer[13] = 0x0d;
             sendbuffer[14] = 0x0a;
             return sendbuffer;
@@ -562,7 +562,7 @@ namespace WirelessMeter
             sendbuffer[7] = (byte)4; //长度字段
             sendbuffer[8] = (byte)power;
             sendbuffer[9] = (byte)0;
-            sendbuffer[12] = CheckSum(sendbuffer, 0, 9);
+            sendbuffer[12] = CheckSum(sendbuffer, 0, 11);
             sendbuffer[13] = 0x0d;
             sendbuffer[14] = 0x0a;
             return sendbuffer;
@@ -988,7 +988,7 @@ namespace WirelessMeter
             sendbuffer[11] = (byte)((sendByte & 0xFF0000) >> 16);
             sendbuffer[12] = (byte)((sendByte & 0x00FF00) >> 8);
             sendbuffer[13] = (byte)((sendByte & 0x0000FF) >> 0);
-            sendbuffer[14] = CheckSum(sendbuffer, 0, 14);
+            sendbuffer[14] = CheckSum(sendbuffer, 0, 13);
             sendbuffer[15] = (byte)0x0D;
             sendbuffer[16] = (byte)0x0A;
             return sendbuffer;
