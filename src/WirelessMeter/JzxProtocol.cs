@@ -588,7 +588,7 @@ namespace WirelessMeter
             sendbuffer[7] = (byte)2; //长度字段
             sendbuffer[8] = 0;
             sendbuffer[9] = 0;
-            sendbuffer[10] = CheckSum(sendbuffer, 0, 9);//0x90;
+            sendbuffer[10] = CheckSum(sendbuffer, 0, 9);
             sendbuffer[11] = (byte)0x0D;
             sendbuffer[12] = (byte)0x0A;
             return sendbuffer;
